@@ -1,0 +1,73 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameTests
+{
+    GameMangaer game = Program.Load();
+
+    GameObject At(int x, int y)
+    {
+        return game.transform.GetChild(x * 12 + y).gameObject;
+    }
+
+    void Play(params string[] lines)
+    {
+        foreach (string line in lines)
+            Program.Play(line);
+    }
+
+    void Shown(int x, int y, string power, Color color)
+    {
+        Assert.Equal(power, At(x, y).GetComponentInChildren<Text>().text);
+        Assert.Equal(color, At(x, y).GetComponent<Image>().color);
+    }
+
+    [Fact]
+    public void StartSetsUpAndDrawsTheBoard()
+    {
+        Assert.Equal(216, game.transform.childCount);
+        Assert.Equal("1 30 0 0", At(0, 0).name);
+        Assert.Equal("2 30 17 11", At(17, 11).name);
+        Shown(0, 0, "30", game.team1);
+        Shown(17, 11, "30", game.team2);
+        Shown(5, 5, "0", game.team0);
+        Assert.StartsWith("R 30 .  0 ", Program.Draw());
+    }
+
+    [Fact]
+    public void SelectsOnlyACellOfTheTeamWhoseTurnItIs()
+    {
+        Play("17 11");
+        Assert.Equal("", game.select_Team.text);
+        Play("0 0");
+        Assert.Equal("team: 1", game.select_Team.text);
+        Assert.Equal("power: 30", game.select_Power.text);
+        Assert.Equal("X: 0  Y: 0", game.select_Pos.text);
+    }
+
+    [Fact]
+    public void KeysSetThePowerToSendOnceACellIsSelected()
+    {
+        Play("M");
+        Assert.Equal("0", game.select_Power_Amout.text);
+        Play("0 0", "M", "M", "M", "N");
+        Assert.Equal("2", game.select_Power_Amout.text);
+        Play("C", "N");
+        Assert.Equal("0", game.select_Power_Amout.text);
+    }
+
+    [Fact]
+    public void MovesToANeighbourAndPassesTheTurn()
+    {
+        Play("0 0", "M", "M", "M", "M", "M", "2 2");
+        Assert.Equal("0 0 2 2", At(2, 2).name);
+        Play("1 1");
+        Assert.Equal("1 5 1 1", At(1, 1).name);
+        Assert.Equal("1 25 0 0", At(0, 0).name);
+        Shown(1, 1, "5", game.team1);
+        Shown(0, 0, "25", game.team1);
+        Play("1 1");
+        Assert.Equal("X: 0  Y: 0", game.select_Pos.text);
+    }
+}
