@@ -70,4 +70,16 @@ public class GameTests
         Play("1 1");
         Assert.Equal("X: 0  Y: 0", game.select_Pos.text);
     }
+
+    [Theory]
+    [InlineData("2 25 1 1", "2 20 1 1")]
+    [InlineData("2 5 1 1", "2 0 1 1")]
+    [InlineData("2 4 1 1", "1 5 1 1")]
+    [InlineData("1 7 1 1", "1 12 1 1")]
+    public void SendingFiveWearsDownTiesTakesOrReinforces(string target, string after)
+    {
+        At(1, 1).name = target;
+        Play("0 0", "M", "M", "M", "M", "M", "1 1");
+        Assert.Equal(after, At(1, 1).name);
+    }
 }

@@ -144,7 +144,7 @@ public class GameMangaer : MonoBehaviour
                         string[] toSpliting = map[Mathf.RoundToInt(pos.x), Mathf.RoundToInt(pos.y)].name.Split();
                         string[] fromSpliting = map[Mathf.RoundToInt(_pos.x), Mathf.RoundToInt(_pos.y)].name.Split();
 
-                        if (System.Int32.Parse(toSpliting[1]) < _power && _team != team)
+                        if (System.Int32.Parse(toSpliting[1]) < selectedPowerAmout && _team != team)
                         {
                             toSpliting[1] = selectedPowerAmout.ToString();
                             if (_team == 1)
@@ -157,7 +157,7 @@ public class GameMangaer : MonoBehaviour
                         {
                             toSpliting[1] = "0";
                         }
-                        else if (System.Int32.Parse(toSpliting[1]) > _power && _team != team)
+                        else if (System.Int32.Parse(toSpliting[1]) > selectedPowerAmout && _team != team)
                         {
                             toSpliting[1] = (power - selectedPowerAmout).ToString();
 
