@@ -49,12 +49,13 @@ public static class Program
 
     public static void Play(string line)
     {
-        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string input = line.Trim();
+        string[] words = input.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int x, y;
         if (words.Length == 2 && int.TryParse(words[0], out x) && int.TryParse(words[1], out y) && x >= 0 && x < 18 && y >= 0 && y < 12)
-            game.transform.GetChild(x * 12 + y).GetComponent<Cell>().sendName();
-        else if (line.Trim() == "M" || line.Trim() == "N" || line.Trim() == "C")
-            Engine.KeyDown(Enum.Parse<KeyCode>(line.Trim()));
+            CellAt(x, y).GetComponent<Cell>().sendName();
+        else if (input == "M" || input == "N" || input == "C")
+            Engine.KeyDown(Enum.Parse<KeyCode>(input));
         // GameMangaer.Update shows the amount before it reads the keys, so the new amount shows a frame later.
         Engine.Frame();
         Engine.Frame();
@@ -67,7 +68,7 @@ public static class Program
         {
             for (int x = 0; x < 18; x++)
             {
-                GameObject cell = game.transform.GetChild(x * 12 + y).gameObject;
+                GameObject cell = CellAt(x, y);
                 Color color = cell.GetComponent<Image>().color;
                 string mark = color.Equals(game.team1) ? "R" : color.Equals(game.team2) ? "B" : ".";
                 screen.Append(mark + cell.GetComponentInChildren<Text>().text.PadLeft(3) + " ");
@@ -78,6 +79,11 @@ public static class Program
         screen.AppendLine("target: " + game.to_select_Team.text + "  " + game.to_select_Power.text + "  " + game.to_select_Pos.text);
         screen.AppendLine("power to send: " + game.select_Power_Amout.text);
         return screen.ToString();
+    }
+
+    public static GameObject CellAt(int x, int y)
+    {
+        return game.transform.GetChild(x * 12 + y).gameObject;
     }
 
     static Text NewText()

@@ -6,11 +6,6 @@ public class GameTests
 {
     GameMangaer game = Program.Load();
 
-    GameObject At(int x, int y)
-    {
-        return game.transform.GetChild(x * 12 + y).gameObject;
-    }
-
     void Play(params string[] lines)
     {
         foreach (string line in lines)
@@ -19,16 +14,16 @@ public class GameTests
 
     void Shown(int x, int y, string power, Color color)
     {
-        Assert.Equal(power, At(x, y).GetComponentInChildren<Text>().text);
-        Assert.Equal(color, At(x, y).GetComponent<Image>().color);
+        Assert.Equal(power, Program.CellAt(x, y).GetComponentInChildren<Text>().text);
+        Assert.Equal(color, Program.CellAt(x, y).GetComponent<Image>().color);
     }
 
     [Fact]
     public void StartSetsUpAndDrawsTheBoard()
     {
         Assert.Equal(216, game.transform.childCount);
-        Assert.Equal("1 30 0 0", At(0, 0).name);
-        Assert.Equal("2 30 17 11", At(17, 11).name);
+        Assert.Equal("1 30 0 0", Program.CellAt(0, 0).name);
+        Assert.Equal("2 30 17 11", Program.CellAt(17, 11).name);
         Shown(0, 0, "30", game.team1);
         Shown(17, 11, "30", game.team2);
         Shown(5, 5, "0", game.team0);
@@ -61,10 +56,10 @@ public class GameTests
     public void MovesToANeighbourAndPassesTheTurn()
     {
         Play("0 0", "M", "M", "M", "M", "M", "2 2");
-        Assert.Equal("0 0 2 2", At(2, 2).name);
+        Assert.Equal("0 0 2 2", Program.CellAt(2, 2).name);
         Play("1 1");
-        Assert.Equal("1 5 1 1", At(1, 1).name);
-        Assert.Equal("1 25 0 0", At(0, 0).name);
+        Assert.Equal("1 5 1 1", Program.CellAt(1, 1).name);
+        Assert.Equal("1 25 0 0", Program.CellAt(0, 0).name);
         Shown(1, 1, "5", game.team1);
         Shown(0, 0, "25", game.team1);
         Play("1 1");
@@ -78,8 +73,8 @@ public class GameTests
     [InlineData("1 7 1 1", "1 12 1 1")]
     public void SendingFiveWearsDownTiesTakesOrReinforces(string target, string after)
     {
-        At(1, 1).name = target;
+        Program.CellAt(1, 1).name = target;
         Play("0 0", "M", "M", "M", "M", "M", "1 1");
-        Assert.Equal(after, At(1, 1).name);
+        Assert.Equal(after, Program.CellAt(1, 1).name);
     }
 }

@@ -105,11 +105,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (found == null)
-                    found = child.gameObject.GetComponentInChildren<T>();
-            }
+            for (int i = 0; found == null && i < transform.childCount; i++)
+                found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
             return found;
         }
 
