@@ -69,7 +69,7 @@ public class GameTests
     [Theory]
     [InlineData("2 25 1 1", "2 20 1 1")]
     [InlineData("2 5 1 1", "2 0 1 1")]
-    [InlineData("2 4 1 1", "1 5 1 1")]
+    [InlineData("2 4 1 1", "1 1 1 1")]
     [InlineData("1 7 1 1", "1 12 1 1")]
     public void SendingFiveWearsDownTiesTakesOrReinforces(string target, string after)
     {

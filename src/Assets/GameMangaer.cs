@@ -146,7 +146,7 @@ public class GameMangaer : MonoBehaviour
 
                         if (System.Int32.Parse(toSpliting[1]) < selectedPowerAmout && _team != team)
                         {
-                            toSpliting[1] = selectedPowerAmout.ToString();
+                            toSpliting[1] = (selectedPowerAmout - power).ToString();
                             if (_team == 1)
                                 toSpliting[0] = "1";
                             else
