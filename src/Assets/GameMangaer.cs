@@ -95,7 +95,6 @@ public class GameMangaer : MonoBehaviour
                 string[] spliting = map[x, y].name.Split();
                 if (System.Int32.Parse(spliting[1]) >= 0)
                 {
-                    string textCell3 = map[x, y].GetComponentInChildren<Text>().text;
                     map[x, y].GetComponentInChildren<Text>().text = spliting[1];
 
 
