@@ -62,7 +62,7 @@ public class GameMangaer : MonoBehaviour
 
     void SetUp(int width, int height)
     {
-        Vector3 nextCell;
+        Vector3 cellPosition;
         float cellSize = 80;
 
         map = new GameObject[width, height];
@@ -72,16 +72,16 @@ public class GameMangaer : MonoBehaviour
         {
             for (int y = 0; y < height; y++)
             {
-                nextCell = new Vector3(x * cellSize + 100, -y * cellSize + Screen.height - 100, 0);
-                GameObject nextCell2 = Instantiate(emptyCell, nextCell, Quaternion.identity, gameObject.transform);
-                map[x, y] = nextCell2;
+                cellPosition = new Vector3(x * cellSize + 100, -y * cellSize + Screen.height - 100, 0);
+                GameObject cell = Instantiate(emptyCell, cellPosition, Quaternion.identity, gameObject.transform);
+                map[x, y] = cell;
 
                 if (x == 0 && y == 0)
-                    nextCell2.name = "1 30 " + x.ToString() + " " + y.ToString();
+                    cell.name = "1 30 " + x.ToString() + " " + y.ToString();
                 else if (x == width - 1 && y == height - 1)
-                    nextCell2.name = "2 30 " + x.ToString() + " " + y.ToString();
+                    cell.name = "2 30 " + x.ToString() + " " + y.ToString();
                 else
-                    nextCell2.name = "0 0 " + x.ToString() + " " + y.ToString();
+                    cell.name = "0 0 " + x.ToString() + " " + y.ToString();
             }
         }
     }
