@@ -104,15 +104,15 @@ public class GameMangaer : MonoBehaviour
                 //Plaers
                 if (System.Int32.Parse(spliting[0]) >= 0)
                 {
-                    Image spriteRenderer = map[x, y].GetComponent<Image>();
+                    Image image = map[x, y].GetComponent<Image>();
 
 
                     if (System.Int32.Parse(spliting[0]) == 1)
-                        spriteRenderer.color = team1;
+                        image.color = team1;
                     else if (System.Int32.Parse(spliting[0]) == 2)
-                        spriteRenderer.color = team2;
+                        image.color = team2;
                     else
-                        spriteRenderer.color = team0;
+                        image.color = team0;
                 }
             }
         }
