@@ -34,7 +34,7 @@ public class Cell : MonoBehaviour
         if (splitedNameString[0] == "1") _team = 1;
         else if (splitedNameString[0] == "2") _team = 2;
         else _team = 0;
-        gameMangaer_scr.selcet(_team, _power, new Vector2(_x, _y));
+        gameMangaer_scr.select(_team, _power, new Vector2(_x, _y));
 
     }
 }

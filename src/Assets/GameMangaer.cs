@@ -121,7 +121,7 @@ public class GameMangaer : MonoBehaviour
 
 
 
-    public void selcet(int team, int power, Vector2 pos)
+    public void select(int team, int power, Vector2 pos)
     {
 
         if (selectedPowerAmout != 0 && _power >= selectedPowerAmout)
