@@ -126,9 +126,9 @@ public class GameMangaer : MonoBehaviour
 
         if (selectedPowerAmout != 0 && _power >= selectedPowerAmout)
         {
-            if (pos.x == _pos.x + 1 || pos.x == _pos.x - 1 || pos.x == _pos.x - 0)
+            if (pos.x == _pos.x + 1 || pos.x == _pos.x - 1 || pos.x == _pos.x)
             {
-                if (pos.y == _pos.y + 1 || pos.y == _pos.y - 1 || pos.y == _pos.y - 0)
+                if (pos.y == _pos.y + 1 || pos.y == _pos.y - 1 || pos.y == _pos.y)
                 {
                     if (pos != _pos && _pos != new Vector2(999, 999))
                     {
